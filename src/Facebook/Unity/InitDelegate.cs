@@ -1,0 +1,9 @@
+using System;
+
+namespace Facebook.Unity
+{
+    /// <summary>
+    /// Delegate for callbacks referencing the init method.
+    /// </summary>
+    public delegate void InitDelegate();
+}
