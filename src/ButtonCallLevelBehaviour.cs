@@ -38,7 +38,7 @@ public class ButtonCallLevelBehaviour : MonoBehaviour {
 		SoundController.StopSound ();
 
 		//play sound stop
-		if (SceneManager.GetActiveScene ().name.Contains ("Level")) {
+		if (SceneManager.GetActiveScene ().name.Contains ("Level") && GameController.instance) {
 			GameController.StopFeedBackSound ();
 		}
 		SoundController.PlaySound (GameSounds.CLOSEDOOR);

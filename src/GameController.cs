@@ -2,20 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
-/// <summary>
-/// States driven by GameController.StateMachine each frame; NONE has no case there, so nothing
-/// happens until SetConclude moves the game to GAME_TIP.
-/// </summary>
-public enum GameStates
-{
-    GAME_TIP,
-    GAME_PLAY,
-    GAME_OVER,
-    GAME_WON,
-    GAME_PAUSED,
-    NONE
-}
-
 public class GameController : MonoBehaviour 
 {
 	#region STATE VARIABLES
@@ -650,8 +636,8 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Credits the same distance bonus as the win display, added to coinsCollected. Overwrites the
-    /// per-character distance even when it is lower.
+    /// Credits the same distance bonus as the win display, added to coinsCollected. Keeps the
+    /// per-character distance as that character's record, and the run's meters as CurrentDistance.
     /// </summary>
     public void SaveDistance()
     {
@@ -659,7 +645,11 @@ public class GameController : MonoBehaviour
         {
             SecurePlayerPrefs.SetInt("Distance", meters);
         }
-        SecurePlayerPrefs.SetInt("Distance" + currentItem, meters);
+        if (meters > SecurePlayerPrefs.GetInt("Distance" + currentItem))
+        {
+            SecurePlayerPrefs.SetInt("Distance" + currentItem, meters);
+        }
+        SecurePlayerPrefs.SetInt("CurrentDistance", meters);
 
         int coins = coinsCollected;
         for (int i = 0; i < meters; i += 100)

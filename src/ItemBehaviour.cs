@@ -85,13 +85,13 @@ public class ItemBehaviour : MonoBehaviour
             else if (other.CompareTag("Spacial Trash"))
             {
                 ExplosionResult(other.gameObject);
-                SecurePlayerPrefs.SetInt("DestroyedSatellites", SecurePlayerPrefs.GetInt("DestroyedSatellites") + 1);
+                SecurePlayerPrefs.SetInt("DestroyedSpacialTrash", SecurePlayerPrefs.GetInt("DestroyedSpacialTrash") + 1);
                 SecurePlayerPrefs.SetInt("DestroyedMeteorsJEGUE_ROBO", SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_ROBO") + 1);
             }
             else if (other.CompareTag("Satellite"))
             {
                 ExplosionResult(other.gameObject);
-                SecurePlayerPrefs.SetInt("DestroyedSpacialTrash", SecurePlayerPrefs.GetInt("DestroyedSpacialTrash") + 1);
+                SecurePlayerPrefs.SetInt("DestroyedSatellites", SecurePlayerPrefs.GetInt("DestroyedSatellites") + 1);
                 SecurePlayerPrefs.SetInt("DestroyedMeteorsJEGUE_ROBO", SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_ROBO") + 1);
             }
         }

@@ -430,8 +430,6 @@ public class MissionController : MonoBehaviour {
 			string _20nf2przas = "Completo";
 			
 			bool _10r45ed =false;
-			// Unlike the other cases, this branch has no step that stores the MissionCompleted
-			// flag. Its result depends only on the current counter.
 			if(SecurePlayerPrefs.GetInt("FixedCoinsJEGUE_DOURADO")>=50000)
 			{
 				_309a=true;
@@ -442,6 +440,11 @@ public class MissionController : MonoBehaviour {
 				
 			
 			_10r45ed = _309a;
+
+			if(_10r45ed)
+			{
+				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
+			}
 			
 			return new MissionStats(_309a,_10nf1as,_22a,_20nf2przas,_10r45ed);
 		case Mission.JEGUE_GIRL:
@@ -598,8 +601,7 @@ public class MissionController : MonoBehaviour {
 	/// Runs every mission through GetMissionStats first, because that call is what writes the
 	/// MissionCompleted flag the next condition reads. A notice appears only when three things
 	/// hold: the stored flag is 1, the freshly computed reward flag is true, and MissionShowed is
-	/// not yet 1. Missions left out of this list never get a notice here, even when GetMissionStats
-	/// would mark them complete.
+	/// not yet 1. Every mission is checked here.
 	/// </summary>
 	public void CheckMissions()
 	{
@@ -691,6 +693,18 @@ public class MissionController : MonoBehaviour {
 				if(stats.rewardAvaliabe)
 				{
 					SpawnMission("Dupla Celeste",Mission.DUPLA_CELESTE);
+				}
+			}
+		}
+		stats = MissionStats.Empty();
+		stats = GetMissionStats(Mission.JOGANDO_PRA_VALER);
+		if(SecurePlayerPrefs.GetInt("MissionCompleted"+Mission.JOGANDO_PRA_VALER) == 1)
+		{
+			if(SecurePlayerPrefs.GetInt("MissionShowed"+Mission.JOGANDO_PRA_VALER) != 1 )
+			{
+				if(stats.rewardAvaliabe)
+				{
+					SpawnMission("Jogando pra Valer",Mission.JOGANDO_PRA_VALER);
 				}
 			}
 		}
