@@ -169,6 +169,10 @@ namespace Tests
 			Assert.Equal(GameStates.GAME_PLAY, game.GetCurrentGameState());
 			Do("wait 0.2");
 			Assert.Equal(GameStates.GAME_OVER, game.GetCurrentGameState());
+			Do("wait 1.5");
+			int pulses = Engine.output.Count(l => l == "vibrate");
+			Do("wait 1");
+			Assert.True(pulses > 3 && pulses == Engine.output.Count(l => l == "vibrate"));
 		}
 
 		[Theory]
