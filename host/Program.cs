@@ -16,7 +16,7 @@ namespace Host
 		{
 			string seed = Environment.GetEnvironmentVariable("RANDOM_SEED");
 			if (!string.IsNullOrEmpty(seed)) UnityEngine.Random.InitState(int.Parse(seed));
-			Engine.onOutput = Console.WriteLine;
+			Engine.onOutput = Print;
 			Game.Start();
 			string line;
 			while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
@@ -24,11 +24,33 @@ namespace Host
 				line = line.Trim();
 				if (line == string.Empty || line.StartsWith("#")) continue;
 				if (line == "quit") break;
+				Flush();
 				Console.WriteLine("> " + line);
 				string error = Command(line);
+				Flush();
 				if (error != null) Console.WriteLine("? " + error);
 			}
+			Flush();
 			return 0;
+		}
+
+		static string lastLine;
+		static int repeats;
+
+		/// <summary>Prints what the game reports; a line repeated at once is counted, not printed again.</summary>
+		static void Print(string line)
+		{
+			if (line == lastLine) { repeats++; return; }
+			Flush();
+			lastLine = line;
+			Console.WriteLine(line);
+		}
+
+		static void Flush()
+		{
+			if (repeats > 0) Console.WriteLine("(" + lastLine + " " + repeats + " more times)");
+			lastLine = null;
+			repeats = 0;
 		}
 
 		static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
