@@ -85,7 +85,6 @@ namespace UnityEngine
 		public static GameObject Prefab(GameObject go)
 		{
 			go.asset = true;
-			go.keep = true;
 			roots.Remove(go);
 			return go;
 		}
@@ -132,16 +131,11 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		/// <summary>Runs frames until that much game time has passed, or the game quits.</summary>
+		/// <summary>Runs the frames of that many seconds of a player's time (game time follows timeScale), or until the game quits.</summary>
 		public static void Run(float seconds)
 		{
-			float end = Time.time + seconds;
-			while (Time.time < end - 1e-4f && !quitRequested)
-			{
-				float before = Time.time;
-				Step();
-				if (Time.timeScale <= 0) end -= fixedStep - (Time.time - before);
-			}
+			int frames = (int)Math.Round(seconds / fixedStep);
+			for (int i = 0; i < frames && !quitRequested; i++) Step();
 		}
 
 		static bool Runs(MonoBehaviour mb) { return Object.Alive(mb) && mb.enabled && mb.gameObject.activeInHierarchy; }
@@ -256,7 +250,9 @@ namespace UnityEngine
 			if (o is GameObject)
 			{
 				GameObject go = (GameObject)o;
-				if (go.activeInHierarchy) ActiveChanged2Off(go);
+				bool wasActive = go.activeInHierarchy;
+				go.active = false;
+				ActiveChanged(go, wasActive);
 				foreach (GameObject g in Tree(go).ToList())
 				{
 					foreach (Component c in g.components) c.destroyed = true;
@@ -273,12 +269,6 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(co => !Object.Alive(co.owner));
 			invokes.RemoveAll(i => !Object.Alive(i.owner));
-		}
-
-		static void ActiveChanged2Off(GameObject go)
-		{
-			go.active = false;
-			ActiveChanged(go, true);
 		}
 
 		internal static bool Ready(Coroutine co)
