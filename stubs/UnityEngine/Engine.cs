@@ -371,6 +371,8 @@ namespace UnityEngine
 				for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
 				return copy;
 			}
+			// A list or dictionary of the engine's own state is the copy's own, as after deserialising.
+			if (value is System.Collections.ICollection) return Activator.CreateInstance(value.GetType(), value);
 			return value;
 		}
 

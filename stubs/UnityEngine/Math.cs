@@ -136,7 +136,7 @@ namespace UnityEngine
 		/// <summary>The int form excludes max.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		/// <summary>The float form includes max.</summary>
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + (float)(rng.Next(0, int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min); }
 		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 }
