@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float orthographicSize = 5;
 		public float nearClipPlane = 0.3f;
-		public bool orthographic = true;
 
 		public static Camera main
 		{
@@ -37,7 +36,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public float radius = 0.5f;
-		public bool isTrigger = true;
 
 		float worldRadius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
 		internal bool Overlaps(Collider2D other)
@@ -53,8 +51,6 @@ namespace UnityEngine
 			return d.magnitude <= worldRadius;
 		}
 	}
-
-	public class CircleCollider2D : Collider2D { }
 
 	/// <summary>Records the triggers and bools set on it. An animation clip that shows an object is
 	/// modelled by showOnTrigger: setting that trigger activates the object.</summary>
@@ -73,16 +69,14 @@ namespace UnityEngine
 		}
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
-		public string lastTrigger { get { return triggers.LastOrDefault(); } }
 	}
 
 	/// <summary>A placeholder clip: only its name.</summary>
 	public class AudioClip : Object
 	{
-		public float length { get; private set; }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, length = (float)lengthSamples / frequency };
+			return new AudioClip { name = name };
 		}
 	}
 
@@ -116,9 +110,7 @@ namespace UnityEngine
 	{
 		public float startSpeed = 5;
 		public float startLifetime = 5;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
 	}
 
 	public class EllipsoidParticleEmitter : Component
@@ -138,8 +130,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture == null ? "sprite" : texture.name }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture == null ? "sprite" : texture.name }; }
 	}
 
 	public class Material : Object
@@ -152,7 +143,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 	}
 

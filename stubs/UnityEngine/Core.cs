@@ -191,7 +191,6 @@ namespace UnityEngine
 			}
 		}
 		internal bool awoken, started;
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine

@@ -58,7 +58,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -73,7 +72,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Report("log: " + message); }
-		public static void LogWarning(object message) { Engine.Report("warning: " + message); }
 		public static void LogError(object message) { Engine.Report("error: " + message); }
 	}
 
@@ -144,7 +142,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1 : 0; } }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
@@ -152,7 +149,6 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-		public void AddField(string fieldName, int value) { AddField(fieldName, value.ToString()); }
 	}
 
 	/// <summary>Real HTTP; a coroutine that yields it goes on once the answer is in.</summary>
