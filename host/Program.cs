@@ -91,6 +91,12 @@ namespace Host
 					case "button": Input.PressButton(w[1]); Engine.Step(); return null;
 					case "axis": Input.SetAxis(w[1], Number(w[2])); return null;
 					case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); return null;
+					case "slide":
+						Slider slider = Engine.ActiveObjects().SelectMany(g => g.GetComponents<Slider>()).FirstOrDefault(s => s.name == w[1] && s.enabled);
+						if (slider == null) return "no slider " + w[1] + " on screen";
+						slider.value = Number(w[2]);
+						Engine.Step();
+						return null;
 					case "show": Show(); return null;
 					default: return "unknown command " + w[0];
 				}
@@ -109,6 +115,10 @@ namespace Host
 				if (go.name.Contains("Panel")) Console.WriteLine("  panel " + go.name);
 				Text text = go.GetComponent<Text>();
 				if (text != null && text.enabled && text.text != string.Empty) Console.WriteLine("  text " + go.name + ": " + text.text.Replace("\n", " | "));
+				Image image = go.GetComponent<Image>();
+				if (image != null && image.enabled && image.sprite != null) Console.WriteLine("  image " + go.name + ": " + image.sprite.name);
+				Slider slider = go.GetComponent<Slider>();
+				if (slider != null && slider.enabled) Console.WriteLine("  slider " + go.name + ": " + slider.value.ToString(CultureInfo.InvariantCulture));
 			}
 		}
 	}

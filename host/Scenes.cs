@@ -305,6 +305,7 @@ namespace Host
 			game.levelNumber = number;
 			game.objectiveDistance = objective;
 			game.lastLevel = last;
+			game.moveWithJoystick = Environment.GetEnvironmentVariable("ARCADE_STICK") == "1";
 			game.unlockDonkeyOnComplete = last;
 			game.donkeyNameToUnlock = "SASHA";
 			game.unlockDonkeyAnimator = Anim("UnlockDonkey", ui, false);

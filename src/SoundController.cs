@@ -23,6 +23,8 @@ public class SoundController : MonoBehaviour
 	{
 		DontDestroyOnLoad(gameObject);
 		instance = this;
+		// The player's saved choice (ButtonSoundBehaviour): "Off" starts muted.
+		ToggleSound(SecurePlayerPrefs.GetString("Sound") == "Off");
 	}
 
 	public static void PlaySound(GameSounds sound)

@@ -18,6 +18,7 @@ namespace Tests
 			Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
 			Environment.SetEnvironmentVariable("FACEBOOK_USER", null);
 			Environment.SetEnvironmentVariable("RAINFALL_URL", "http://127.0.0.1:1");
+			Environment.SetEnvironmentVariable("ARCADE_STICK", null);
 			Engine.Reset();
 			UnityEngine.Random.InitState(7);
 			Game.Register();

@@ -62,9 +62,9 @@ namespace Tests
 		public void ArrowsTiltAndJoystickMoveTheCraftUntilTheEdge(int controller, string command, int direction)
 		{
 			SecurePlayerPrefs.SetInt("Controller", controller);
+			System.Environment.SetEnvironmentVariable("ARCADE_STICK", controller == 0 ? "1" : null);
 			Persistent();
 			Load("Level1");
-			GameController.instance.moveWithJoystick = controller == 0;
 			Do("wait 0.5", "tap 640 360", "wait 0.1");
 			Calm();
 			Do(command, "wait 0.3");

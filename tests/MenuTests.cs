@@ -168,10 +168,15 @@ namespace Tests
 			Assert.Equal(2, SecurePlayerPrefs.GetInt("Controller"));
 			Assert.Equal("Off", SecurePlayerPrefs.GetString("Sound"));
 			Assert.True(SoundController.instance.musicSource.mute);
-			Named("Sensibility").GetComponent<Slider>().value = 0.8f;
+			Do("slide Sensibility 0.8");
 			Assert.Equal(0.8f, SecurePlayerPrefs.GetFloat("Sensibility"));
+			Assert.Equal("no slider Nothing on screen", Program.Command("slide Nothing 1"));
 
-			Do("click HideOptions", "wait 1.4", "click ShowOptions", "wait 1.4");
+			Engine.Reset();
+			Game.Start();
+			Do("wait 3");
+			Assert.DoesNotContain(Engine.output, line => line.StartsWith("sound ") || line.StartsWith("play music"));
+			Do("click ShowOptions", "wait 1.4");
 			Assert.Equal("used", Named("Hard").GetComponent<Image>().sprite.name);
 			Assert.Equal("used", Named("Arrows").GetComponent<Image>().sprite.name);
 			Assert.Equal("used", Named("SoundOff").GetComponent<Image>().sprite.name);
@@ -181,7 +186,7 @@ namespace Tests
 			Assert.Null(Named("LockSensibility"));
 			Assert.False(SoundController.instance.musicSource.mute);
 
-			Named("QualitySlider").GetComponent<Slider>().value = 2;
+			Do("slide QualitySlider 2");
 			Assert.Equal(2, QualitySettings.GetQualityLevel());
 			Assert.True(Saw("sound AJUST"));
 			Do("click SaveQuality");
