@@ -55,6 +55,12 @@ namespace Host
 
 		static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+		/// <summary>An enabled component of the active scene's objects, by its object's name.</summary>
+		static T OnScreen<T>(string name) where T : Behaviour
+		{
+			return Engine.ActiveObjects().SelectMany(g => g.GetComponents<T>()).FirstOrDefault(c => c.name == name && c.enabled);
+		}
+
 		/// <summary>Runs one typed command; answers what was wrong with it, or null.</summary>
 		public static string Command(string line)
 		{
@@ -66,7 +72,7 @@ namespace Host
 				{
 					case "wait": Engine.Run(Number(w[1])); return null;
 					case "click":
-						Button button = Engine.ActiveObjects().SelectMany(g => g.GetComponents<Button>()).FirstOrDefault(b => b.name == rest && b.enabled);
+						Button button = OnScreen<Button>(rest);
 						if (button == null) return "no button " + rest + " on screen";
 						if (!button.interactable) return "button " + rest + " is disabled";
 						button.onClick.Invoke();
@@ -92,7 +98,7 @@ namespace Host
 					case "axis": Input.SetAxis(w[1], Number(w[2])); return null;
 					case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); return null;
 					case "slide":
-						Slider slider = Engine.ActiveObjects().SelectMany(g => g.GetComponents<Slider>()).FirstOrDefault(s => s.name == w[1] && s.enabled);
+						Slider slider = OnScreen<Slider>(w[1]);
 						if (slider == null) return "no slider " + w[1] + " on screen";
 						slider.value = Number(w[2]);
 						Engine.Step();
