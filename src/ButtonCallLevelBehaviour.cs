@@ -23,6 +23,9 @@ public class ButtonCallLevelBehaviour : MonoBehaviour {
 
 	public void OnClick()
 	{
+		if (isClicked)
+			return;
+		isClicked = true;
 		SoundController.PlaySound (GameSounds.CLICK);
 
 		StartCoroutine (CallLevel());

@@ -83,16 +83,17 @@ public class ButtonGraphicBehaviour : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only updates the sprites for codes 1 to 3; the engine level is applied elsewhere.
+	/// Only updates the sprites for codes 1 to 3; the engine level is applied elsewhere, except
+	/// for a missing code, which becomes fast (code 1, engine level 0).
 	/// </summary>
 	public void RestoreToDefault()
 	{
 		if (SecurePlayerPrefs.GetInt ("Quality") <= 0) {
-			graphicImage1.sprite = normal;
-			graphicImage2.sprite = used;
+			graphicImage1.sprite = used;
+			graphicImage2.sprite = normal;
 			graphicImage3.sprite = normal;
 			SecurePlayerPrefs.SetInt ("Quality", 1);
-			QualitySettings.SetQualityLevel (1);
+			QualitySettings.SetQualityLevel (0);
 		} else if (SecurePlayerPrefs.GetInt ("Quality") == 1) {
 			graphicImage1.sprite = used;
 			graphicImage2.sprite = normal;

@@ -326,7 +326,8 @@ public class GameController : MonoBehaviour
         SoundController.PlaySound(GameSounds.PANEL);
 
         yield return new WaitForSeconds(delayClick);
-        if (lastAction == "ShowOptions")
+        // A run that ended during the delay is not paused.
+        if (lastAction == "ShowOptions" && currentGameState == GameStates.GAME_PLAY)
         {
             // Pause time starts counting here and is added to timeToSubtrate on resume, so paused
             // time is not counted as play time.
@@ -631,7 +632,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            addMetersRate -= amountMetersRateToReduce;
+            addMetersRate = Mathf.Max(addMetersRate - amountMetersRateToReduce, maxMetersRate);
         }
     }
 

@@ -33,9 +33,9 @@ public class GameOverController : MonoBehaviour
             bestDistanceText.text = distanceName + ": " + SecurePlayerPrefs.GetInt("CurrentDistance").ToString() + " m";
         }
 
-        // The new-record label shows only when the run beats the stored record, but its text is
-        // filled in either way.
-        if (SecurePlayerPrefs.GetInt("CurrentDistance") > SecurePlayerPrefs.GetInt("Distance"))
+        // The record is saved as the run passes it, so the new-record label shows when this run
+        // holds the stored record; its text is filled in either way.
+        if (SecurePlayerPrefs.GetInt("CurrentDistance") >= SecurePlayerPrefs.GetInt("Distance"))
         {
             maxDistanceText.enabled = true;
         }

@@ -77,9 +77,13 @@ public class LoadingBehaviour : MonoBehaviour {
 
         //carrega a cena de forma assincrona
         async = SceneManager.LoadSceneAsync (levelName);
+        async.allowSceneActivation = false;
 
-        //aguarda o fim do carregamento da cena
-        yield return async;
+        //aguarda o fim do carregamento da cena, que fica retida em 0.9 ate ser ativada
+        while (async.progress < 0.9f)
+        {
+            yield return null;
+        }
 
         //acona o trigger do animator para o fundo ficar claro
         fade.SetTrigger("Out");

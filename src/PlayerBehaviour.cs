@@ -50,8 +50,7 @@ public class PlayerBehaviour : MonoBehaviour
 
     public void UpdateSensibility()
     {
-        // Reads the stored tilt multiplier; until Start has written a default it can be zero,
-        // which makes tilt steering do nothing.
+        // Reads the stored tilt multiplier; until Start has written a default it can be zero.
         sensibility = SecurePlayerPrefs.GetFloat("Sensibility");
     }
     
@@ -60,11 +59,11 @@ public class PlayerBehaviour : MonoBehaviour
     {
 		followPlayerBehaviour = FindObjectOfType (typeof(FollowPlayerBehaviour)) as FollowPlayerBehaviour;
         SoundController.StartPlayerEngineSource(true);
-        // A missing or non-positive value is replaced by 1 in storage, but the field keeps the
-        // value read in Awake for the rest of this run.
+        // A missing or non-positive value is replaced by 1 in storage and in the field.
         if (SecurePlayerPrefs.GetFloat("Sensibility") <= 0)
         {
             SecurePlayerPrefs.SetFloat("Sensibility", 1f);
+            UpdateSensibility();
         }
         else
         {
@@ -78,6 +77,7 @@ public class PlayerBehaviour : MonoBehaviour
     private bool movingDown;
 
     private bool hasAwakeMaxSpeed;
+    private bool hasQueuedMaxSpeed;
     /// <summary>
     /// Control schemes are checked in order (touch, arrows, tilt) and only the first enabled one
     /// runs; the joystick branch is separate and switches the other three off.
@@ -221,9 +221,12 @@ public class PlayerBehaviour : MonoBehaviour
 					if (ellipsoidEngine)
 						ellipsoidEngine.maxEnergy    = Mathf.Lerp (ellipsoidEngine.maxEnergy, newMaxEnergy, dampSpeed * Time.deltaTime);
 
-					// Called every frame until the flag is set, so many AwakeMaxSpeed calls get
-					// queued, each starting its own vibration loop and stop coroutine.
-					Invoke ("AwakeMaxSpeed", 5f);
+					// Queued once, not on every frame of the centring phase.
+					if (!hasQueuedMaxSpeed)
+					{
+						hasQueuedMaxSpeed = true;
+						Invoke ("AwakeMaxSpeed", 5f);
+					}
 				} 
 				else 
 				{

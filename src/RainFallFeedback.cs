@@ -55,6 +55,7 @@ public class RainFallFeedback : MonoBehaviour {
 				} else {
 					userName.text = string.Empty;
 					picture.gameObject.SetActive (false);
+					loading.SetActive (false);
 				}
 			}
 

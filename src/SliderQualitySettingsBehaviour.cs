@@ -33,7 +33,7 @@ public class SliderQualitySettingsBehaviour : MonoBehaviour {
 
 	public void RestoreToDefault()
 	{
-		QualitySettings.SetQualityLevel (SecurePlayerPrefs.GetInt(qualityKey));
+		QualitySettings.SetQualityLevel (SecurePlayerPrefs.GetInt(qualityKey) != 0 ? SecurePlayerPrefs.GetInt(qualityKey) : 3);
 		mySlider.value = QualitySettings.GetQualityLevel ();
 	}
 }

@@ -92,10 +92,14 @@ public class SpawnerBehaviour : MonoBehaviour
     }
     public void Spawn()
     {
+        // With every group active there is none to reuse, and this spawn is skipped.
+        if (System.Array.TrueForAll(spawnedItems, group => group.activeInHierarchy))
+        {
+            return;
+        }
         int item = Random.Range(0, spawnedItems.Length);
 
-        // Random retry until an inactive group is found; if every group is active this loop never
-        // ends.
+        // Random retry until an inactive group is found.
         while (spawnedItems[item].gameObject.activeInHierarchy)
         {
             item = Random.Range(0, spawnedItems.Length);

@@ -34,7 +34,7 @@ public class SplashScreen : MonoBehaviour {
 		// value is replaced by code 1.
 		if (SecurePlayerPrefs.GetInt ("Quality") <= 0) {
 			SecurePlayerPrefs.SetInt ("Quality", 1);
-			QualitySettings.SetQualityLevel (1);
+			QualitySettings.SetQualityLevel (0);
 		}
 		else if(SecurePlayerPrefs.GetInt("Quality") == 1)
 		{

@@ -74,6 +74,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TiltSteersWithASavedSensitivityOfZero()
+		{
+			SecurePlayerPrefs.SetInt("Controller", 3);
+			Persistent();
+			SecurePlayerPrefs.SetFloat("Sensibility", 0);
+			Play();
+			Calm();
+			Do("tilt 0.5", "wait 0.3");
+			Assert.True(Craft.transform.position.y < -1);
+			Assert.Equal(1, SecurePlayerPrefs.GetFloat("Sensibility"));
+		}
+
+		[Fact]
 		public void MetersCountFasterTheBarFillsTheRecordIsKeptAndTheObjectiveWins()
 		{
 			GameController game = Play();
@@ -111,6 +124,12 @@ namespace Tests
 			Assert.InRange(group.transform.position.x, 4, 5);
 			Do("wait 5.2");
 			Assert.False(group.activeSelf);
+
+			// Every group still out: the next spawns are skipped, not waited for.
+			foreach (GameObject g in SpawnerBehaviour.instance.spawnedItems) g.SetActive(true);
+			SpawnerBehaviour.instance.spawnRate = 0.5f;
+			Assert.Equal(GameStates.GAME_PLAY, GameController.instance.GetCurrentGameState());
+			Assert.True(System.Threading.Tasks.Task.Run(() => Do("wait 0.5")).Wait(10000));
 		}
 
 		[Fact]
@@ -290,7 +309,10 @@ namespace Tests
 			Do("wait 12");
 			Assert.Equal("3 M", TextOf("DistanceWin"));
 			Assert.Equal("+5", TextOf("CoinsWin"));
-			Assert.True(Saw("sound CLEAR_LEVEL") && Saw("vibrate") && Saw("ad shown"));
+			Assert.True(Saw("sound CLEAR_LEVEL") && Saw("ad shown"));
+			// One pulse series from the win and one from the single queued call, over the 8 s of speeding up.
+			int pulses = Engine.output.Count(l => l == "vibrate");
+			Assert.True(pulses > 0 && pulses < 2 * 8 / 0.3f);
 			Assert.True(Craft.transform.position.x > 10);
 		}
 
@@ -328,11 +350,13 @@ namespace Tests
 			RunTo(GameController.instance, 1250);
 			Assert.Equal("Distancia: 1.3 Km", TextOf("RunDistance"));
 			Assert.Equal("Novo Recorde: 1.3 Km", TextOf("Record"));
+			Assert.True(Named("Record").GetComponent<UnityEngine.UI.Text>().enabled);
 
 			Play();
 			Calm();
 			RunTo(GameController.instance, 300);
 			Assert.Equal("Distancia: 300 m", TextOf("RunDistance"));
+			Assert.False(Named("Record").GetComponent<UnityEngine.UI.Text>().enabled);
 			Assert.Equal(1250, SecurePlayerPrefs.GetInt("DistanceJEGUE_PADRAO"));
 			Assert.Equal(1250, SecurePlayerPrefs.GetInt("Distance"));
 		}

@@ -20,7 +20,7 @@ namespace Tests
 			Assert.Equal(0, SecurePlayerPrefs.GetInt("Distance"));
 			Assert.Equal(9999999, SecurePlayerPrefs.GetInt("Coins"));
 			Assert.Equal(1, SecurePlayerPrefs.GetInt("Quality"));
-			Assert.Equal(1, QualitySettings.GetQualityLevel());
+			Assert.Equal(0, QualitySettings.GetQualityLevel());
 			Assert.Equal(0.3f, SecurePlayerPrefs.GetFloat("Sensibility"));
 			Assert.Equal(1, SecurePlayerPrefs.GetInt("Controller"));
 			Assert.True(Saw("anim Logo: Show") && Saw("play logo") && Saw("anim Door: Close"));
@@ -65,7 +65,7 @@ namespace Tests
 		{
 			ToMenu();
 			Engine.output.Clear();
-			Do("click Play", "wait 2.5");
+			Do("click Play", "wait 3.5");
 			Assert.Equal(new[] { "scene Loading", "scene LevelSelect" }, Engine.output.Where(l => l.StartsWith("scene ")));
 		}
 
@@ -76,7 +76,7 @@ namespace Tests
 		public void OtherMenuActionsLoadTheirScenes(string command, string scene)
 		{
 			ToMenu();
-			Do(command, "wait 2.5");
+			Do(command, "wait 3.5");
 			Assert.Equal(scene, Engine.activeScene);
 		}
 
@@ -88,7 +88,7 @@ namespace Tests
 			Assert.True(Saw("sound ERROR"));
 			Assert.Equal("MainMenu", Engine.activeScene);
 			SecurePlayerPrefs.SetInt("RainFallReceivedAnonymousID", 1);
-			Do("click ShowRanking", "wait 2.5");
+			Do("click ShowRanking", "wait 3.5");
 			Assert.Equal("Ranking", Engine.activeScene);
 
 			Load("MainMenu");
@@ -139,7 +139,9 @@ namespace Tests
 			ApplicationController.instance.levelToBeLoaded = "Level2";
 			Load("Loading");
 			Do("wait 1");
-			Assert.True(Saw("anim Fade: In"));
+			Assert.True(Saw("anim Fade: In") && Saw("anim Fade: Out"));
+			Assert.Equal("Loading", Engine.activeScene);
+			Do("wait 0.5");
 			Assert.Equal("Level2", Engine.activeScene);
 		}
 
@@ -150,7 +152,7 @@ namespace Tests
 			Load("LevelSelect");
 			Do("click Level2", "wait 0.9");
 			Assert.True(Saw("anim Doors: Close"));
-			Do("wait 1");
+			Do("wait 1.8");
 			Assert.Equal("Level2", Engine.activeScene);
 
 			Load("LevelSelect");

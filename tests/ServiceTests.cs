@@ -146,7 +146,7 @@ namespace Tests
 				Assert.Equal(id, TextOf("UserName"));
 				Assert.Null(RainFall.instance.userPicture);
 
-				Do("click ShowRanking", "wait 2.5");
+				Do("click ShowRanking", "wait 3.5");
 				Assert.Equal("Ranking", Engine.activeScene);
 			}
 			finally

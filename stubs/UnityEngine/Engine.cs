@@ -120,14 +120,16 @@ namespace UnityEngine
 			foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
 			destroyQueue.Clear();
 
-			if (pendingScene != null)
+			// A scene loaded with allowSceneActivation off stays loaded at 0.9 until it is let in.
+			if (pendingScene != null && pendingOperations.TrueForAll(op => op.allowSceneActivation))
 			{
 				string name = pendingScene;
 				pendingScene = null;
 				LoadScene(name);
-				foreach (AsyncOperation op in pendingOperations) op.isDone = true;
+				foreach (AsyncOperation op in pendingOperations) { op.progress = 1; op.isDone = true; }
 				pendingOperations.Clear();
 			}
+			else foreach (AsyncOperation op in pendingOperations) op.progress = 0.9f;
 			Input.EndFrame();
 		}
 

@@ -142,6 +142,7 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
+		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
