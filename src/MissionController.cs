@@ -49,526 +49,526 @@ public class MissionController : MonoBehaviour {
 
 			return new MissionStats(rewadAvaliabe,missingAmount,false,string.Empty,rewadAvaliabe);
 		case Mission.PRINCIPIANTE:
-			bool one=false;
-			bool two=false;
+			bool principianteGoal1=false;
+			bool principianteGoal2=false;
 			
 			// Each goal starts as "Completo" and is replaced with the remaining amount only when
 			// unmet. Example: FixedCoins = 30 gives "20"; Distance = 300 meets the goal, so the
 			// text stays "Completo". A counter above the target never produces a negative number,
 			// because the subtraction runs only in the below-target branch.
-			string missingAmount1 = "Completo";
-			string missingAmount2 = "Completo";
+			string principianteMissing1 = "Completo";
+			string principianteMissing2 = "Completo";
 			
-			bool rewadAvaliabe1=false;
+			bool principianteReward=false;
 			
 			if(SecurePlayerPrefs.GetInt("FixedCoins")>=50)
 			{
-				one=true;
+				principianteGoal1=true;
 			}else
 			{
-				missingAmount1 = ""+(50-SecurePlayerPrefs.GetInt("FixedCoins"));
+				principianteMissing1 = ""+(50-SecurePlayerPrefs.GetInt("FixedCoins"));
 			}
 			
 			if(SecurePlayerPrefs.GetInt("Distance")>=300)
 			{
-				two=true;
+				principianteGoal2=true;
 			}else
 			{
-				missingAmount2 = ""+(300-SecurePlayerPrefs.GetInt("Distance"));
+				principianteMissing2 = ""+(300-SecurePlayerPrefs.GetInt("Distance"));
 			}
 			
 			// Both goals must be met. Meeting one goal alone leaves the reward false and writes no
 			// flag.
-			rewadAvaliabe1 = one && two;
+			principianteReward = principianteGoal1 && principianteGoal2;
 
-			if(rewadAvaliabe1)
+			if(principianteReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 
-			return new MissionStats(one,missingAmount1,two,missingAmount2,rewadAvaliabe1);
+			return new MissionStats(principianteGoal1,principianteMissing1,principianteGoal2,principianteMissing2,principianteReward);
 		case Mission.PEGANDO_O_JEITO:
 			// Single-goal mission. The second flag stays false and its text stays "Completo". The
 			// reward depends only on the first goal, so callers must use rewardAvaliabe, not the
 			// second flag.
-			bool _one=false;
-			bool _two=false;
+			bool pegandoOJeitoGoal1=false;
+			bool pegandoOJeitoGoal2=false;
 			
-			string _missingAmount1 = "Completo";
-			string _missingAmount2 = "Completo";
+			string pegandoOJeitoMissing1 = "Completo";
+			string pegandoOJeitoMissing2 = "Completo";
 			
-			bool _rewadAvaliabe1=false;
+			bool pegandoOJeitoReward=false;
 			if(SecurePlayerPrefs.GetInt("Distance")>=600)
 			{
-				_one=true;
+				pegandoOJeitoGoal1=true;
 			}else
 			{
-				_missingAmount1 = ""+(600-SecurePlayerPrefs.GetInt("Distance"));
+				pegandoOJeitoMissing1 = ""+(600-SecurePlayerPrefs.GetInt("Distance"));
 			}
 			
-			_rewadAvaliabe1 = _one;
+			pegandoOJeitoReward = pegandoOJeitoGoal1;
 
-			if(_rewadAvaliabe1)
+			if(pegandoOJeitoReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_one,_missingAmount1,_two,_missingAmount2,_rewadAvaliabe1);
+			return new MissionStats(pegandoOJeitoGoal1,pegandoOJeitoMissing1,pegandoOJeitoGoal2,pegandoOJeitoMissing2,pegandoOJeitoReward);
 		case Mission.DESTRUIDOR:
-			bool _10=false;
-			bool _20=false;
+			bool destruidorGoal1=false;
+			bool destruidorGoal2=false;
 			
-			string _10missingAmount1 = "Completo";
-			string _10missingAmount2 = "Completo";
+			string destruidorMissing1 = "Completo";
+			string destruidorMissing2 = "Completo";
 			
-			bool _10rewadAvaliabe1=false;
+			bool destruidorReward=false;
 			if(SecurePlayerPrefs.GetInt("DestroyedMeteors")>=500)
 			{
-				_10=true;
+				destruidorGoal1=true;
 			}else
 			{
-				_10missingAmount1 = ""+(500-SecurePlayerPrefs.GetInt("DestroyedMeteors"));
+				destruidorMissing1 = ""+(500-SecurePlayerPrefs.GetInt("DestroyedMeteors"));
 			}
 			
-			_10rewadAvaliabe1 = _10;
+			destruidorReward = destruidorGoal1;
 
-			if(_10rewadAvaliabe1)
+			if(destruidorReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_10,_10missingAmount1,_20,_10missingAmount2,_10rewadAvaliabe1);
+			return new MissionStats(destruidorGoal1,destruidorMissing1,destruidorGoal2,destruidorMissing2,destruidorReward);
 
 		case Mission.VIAJANTE_DO_ESPACO:
-			bool _30=false;
-			bool _30w=false;
+			bool viajanteDoEspacoGoal1=false;
+			bool viajanteDoEspacoGoal2=false;
 			
-			string _10mi = "Completo";
-			string _20mi = "Completo";
+			string viajanteDoEspacoMissing1 = "Completo";
+			string viajanteDoEspacoMissing2 = "Completo";
 			
-			bool _10rewadAvail=false;
+			bool viajanteDoEspacoReward=false;
 			if(SecurePlayerPrefs.GetInt("Distance")>=1000)
 			{
-				_30=true;
+				viajanteDoEspacoGoal1=true;
 			}else
 			{
-				_10mi = ""+(1000-SecurePlayerPrefs.GetInt("Distance"));
+				viajanteDoEspacoMissing1 = ""+(1000-SecurePlayerPrefs.GetInt("Distance"));
 			}
 			
-			_10rewadAvail = _30;
+			viajanteDoEspacoReward = viajanteDoEspacoGoal1;
 
-			if(_10rewadAvail)
+			if(viajanteDoEspacoReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_30,_10mi,_30w,_20mi,_10rewadAvail);
+			return new MissionStats(viajanteDoEspacoGoal1,viajanteDoEspacoMissing1,viajanteDoEspacoGoal2,viajanteDoEspacoMissing2,viajanteDoEspacoReward);
 		case Mission.CACADOR_ROBOTICO:
-			bool _3we=false;
-			bool _3dw=false;
+			bool cacadorRoboticoGoal1=false;
+			bool cacadorRoboticoGoal2=false;
 			
-			string _1mi = "Completo";
-			string _2mi = "Completo";
+			string cacadorRoboticoMissing1 = "Completo";
+			string cacadorRoboticoMissing2 = "Completo";
 			
-			bool _1rewadAvail=false;
+			bool cacadorRoboticoReward=false;
 			// Both counters here carry a character suffix, so progress made with other characters
 			// does not count.
 			if(SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_ROBO")>=100)
 			{
-				_3we=true;
+				cacadorRoboticoGoal1=true;
 			}else
 			{
-				_1mi = ""+(100-SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_ROBO"));
+				cacadorRoboticoMissing1 = ""+(100-SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_ROBO"));
 			}
 			
 			if(SecurePlayerPrefs.GetInt("DistanceJEGUE_ROBO")>=2000)
 			{
-				_3dw=true;
+				cacadorRoboticoGoal2=true;
 			}else
 			{
-				_2mi = ""+(2000-SecurePlayerPrefs.GetInt("DistanceJEGUE_ROBO"));
+				cacadorRoboticoMissing2 = ""+(2000-SecurePlayerPrefs.GetInt("DistanceJEGUE_ROBO"));
 			}
 			
-			_1rewadAvail = _3we && _3dw;
+			cacadorRoboticoReward = cacadorRoboticoGoal1 && cacadorRoboticoGoal2;
 
-			if(_1rewadAvail)
+			if(cacadorRoboticoReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_3we,_1mi,_3dw,_2mi,_1rewadAvail);
+			return new MissionStats(cacadorRoboticoGoal1,cacadorRoboticoMissing1,cacadorRoboticoGoal2,cacadorRoboticoMissing2,cacadorRoboticoReward);
 		case Mission.DUPLA_CELESTE:
-			bool _4we=false;
-			bool _4dw=false;
+			bool duplaCelesteGoal1=false;
+			bool duplaCelesteGoal2=false;
 			
-			string _1mi4 = "Completo";
-			string _2mi4 = "Completo";
+			string duplaCelesteMissing1 = "Completo";
+			string duplaCelesteMissing2 = "Completo";
 			
-			bool _1rewadAvail4=false;
+			bool duplaCelesteReward=false;
 			// Mixes two characters: the coin goal reads one suffixed counter and the distance goal
 			// reads another.
 			if(SecurePlayerPrefs.GetInt("FixedCoinsJEGUE_PADRAO")>=100)
 			{
-				_4we=true;
+				duplaCelesteGoal1=true;
 			}else
 			{
-				_1mi4 = ""+(100-SecurePlayerPrefs.GetInt("FixedCoinsJEGUE_PADRAO"));
+				duplaCelesteMissing1 = ""+(100-SecurePlayerPrefs.GetInt("FixedCoinsJEGUE_PADRAO"));
 			}
 			
 			if(SecurePlayerPrefs.GetInt("DistanceJEGUE_MARLEY")>=10000)
 			{
-				_4dw=true;
+				duplaCelesteGoal2=true;
 			}else
 			{
-				_2mi4 = ""+(10000-SecurePlayerPrefs.GetInt("DistanceJEGUE_MARLEY"));
+				duplaCelesteMissing2 = ""+(10000-SecurePlayerPrefs.GetInt("DistanceJEGUE_MARLEY"));
 			}
 			
-			_1rewadAvail4 = _4we && _4dw;
+			duplaCelesteReward = duplaCelesteGoal1 && duplaCelesteGoal2;
 
-			if(_1rewadAvail4)
+			if(duplaCelesteReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_4we,_1mi4,_4dw,_2mi4,_1rewadAvail4);
+			return new MissionStats(duplaCelesteGoal1,duplaCelesteMissing1,duplaCelesteGoal2,duplaCelesteMissing2,duplaCelesteReward);
 		case Mission.JOGANDO_PRA_VALER:
-			bool _105=false;
-			bool _201=false;
+			bool jogandoPraValerGoal1=false;
+			bool jogandoPraValerGoal2=false;
 			
-			string _1min = "Completo";
-			string _2min = "Completo";
+			string jogandoPraValerMissing1 = "Completo";
+			string jogandoPraValerMissing2 = "Completo";
 			
-			bool _re1 =false;
+			bool jogandoPraValerReward =false;
 			// Play time is read as a float, and the remaining time is formatted with one decimal
 			// plus " min". Example: PlayedTime = 12.25 gives 2.75, shown as "2.8 min". The other
 			// missions use whole-number counters with no unit.
 			if(SecurePlayerPrefs.GetFloat("PlayedTime")>= 15)
 			{
-				_105=true;
+				jogandoPraValerGoal1=true;
 			}else
 			{
-				_1min = (15-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
+				jogandoPraValerMissing1 = (15-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
 			}
 			
-			_re1 = _105;
+			jogandoPraValerReward = jogandoPraValerGoal1;
 
-			if(_re1)
+			if(jogandoPraValerReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_105,_1min,_201,_2min,_re1);
+			return new MissionStats(jogandoPraValerGoal1,jogandoPraValerMissing1,jogandoPraValerGoal2,jogandoPraValerMissing2,jogandoPraValerReward);
 			
 		case Mission.CACADOR_INTERESTELAR:
-			bool _7g=false;
-			bool _3de=false;
+			bool cacadorInterestelarGoal1=false;
+			bool cacadorInterestelarGoal2=false;
 			
-			string _1y = "Completo";
-			string _2y = "Completo";
+			string cacadorInterestelarMissing1 = "Completo";
+			string cacadorInterestelarMissing2 = "Completo";
 			
-			bool _rty =false;
+			bool cacadorInterestelarReward =false;
 			if(SecurePlayerPrefs.GetInt("FixedCoins")>=50000)
 			{
-				_7g=true;
+				cacadorInterestelarGoal1=true;
 			}else
 			{
-				_1y = ""+(50000-SecurePlayerPrefs.GetInt("FixedCoins"));
+				cacadorInterestelarMissing1 = ""+(50000-SecurePlayerPrefs.GetInt("FixedCoins"));
 			}
 			
-			_rty = _7g;
+			cacadorInterestelarReward = cacadorInterestelarGoal1;
 
-			if(_rty)
+			if(cacadorInterestelarReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_7g,_1y,_3de,_2y,_rty);
+			return new MissionStats(cacadorInterestelarGoal1,cacadorInterestelarMissing1,cacadorInterestelarGoal2,cacadorInterestelarMissing2,cacadorInterestelarReward);
 		case Mission.HORA_DO_MARLEY:
-			bool _de=false;
-			bool _der=false;
+			bool horaDoMarleyGoal1=false;
+			bool horaDoMarleyGoal2=false;
 			
-			string _dde = "Completo";
-			string _we = "Completo";
+			string horaDoMarleyMissing1 = "Completo";
+			string horaDoMarleyMissing2 = "Completo";
 			
-			bool _wer =false;
+			bool horaDoMarleyReward =false;
 			if(SecurePlayerPrefs.GetInt("UsedPowersJEGUE_MARLEY")>=10)
 			{
-				_de=true;
+				horaDoMarleyGoal1=true;
 			}else
 			{
-				_dde = ""+(10-SecurePlayerPrefs.GetInt("UsedPowersJEGUE_MARLEY"));
+				horaDoMarleyMissing1 = ""+(10-SecurePlayerPrefs.GetInt("UsedPowersJEGUE_MARLEY"));
 			}
 			
-			_wer = _de;
+			horaDoMarleyReward = horaDoMarleyGoal1;
 
-			if(_wer)
+			if(horaDoMarleyReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_de,_dde,_der,_we,_wer);
+			return new MissionStats(horaDoMarleyGoal1,horaDoMarleyMissing1,horaDoMarleyGoal2,horaDoMarleyMissing2,horaDoMarleyReward);
 		case Mission.VAGANDO_NO_ESPACO:
-			bool _45=false;
-			bool _205=false;
+			bool vagandoNoEspacoGoal1=false;
+			bool vagandoNoEspacoGoal2=false;
 			
-			string _15min = "Completo";
-			string _25min = "Completo";
+			string vagandoNoEspacoMissing1 = "Completo";
+			string vagandoNoEspacoMissing2 = "Completo";
 			
-			bool _res1 =false;
+			bool vagandoNoEspacoReward =false;
 			if(SecurePlayerPrefs.GetFloat("PlayedTime")>= 30)
 			{
-				_45=true;
+				vagandoNoEspacoGoal1=true;
 			}else
 			{
-				_15min = (30-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
+				vagandoNoEspacoMissing1 = (30-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
 			}
 			
-			_res1 = _45;
+			vagandoNoEspacoReward = vagandoNoEspacoGoal1;
 
-			if(_res1)
+			if(vagandoNoEspacoReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_45,_15min,_205,_25min,_res1);
+			return new MissionStats(vagandoNoEspacoGoal1,vagandoNoEspacoMissing1,vagandoNoEspacoGoal2,vagandoNoEspacoMissing2,vagandoNoEspacoReward);
 		case Mission.NOVAS_DESCOBERTAS:
-			bool _96=false;
-			bool _30de=false;
+			bool novasDescobertasGoal1=false;
+			bool novasDescobertasGoal2=false;
 			
-			string _10n = "Completo";
-			string _20n = "Completo";
+			string novasDescobertasMissing1 = "Completo";
+			string novasDescobertasMissing2 = "Completo";
 			
-			bool _10re =false;
+			bool novasDescobertasReward =false;
 			
 			if(SecurePlayerPrefs.GetInt("DestroyedSatellites")>=3)
 			{
-				_96=true;
+				novasDescobertasGoal1=true;
 			}else
 			{
-				_10n = ""+(3-SecurePlayerPrefs.GetInt("DestroyedSatellites"));
+				novasDescobertasMissing1 = ""+(3-SecurePlayerPrefs.GetInt("DestroyedSatellites"));
 			}
 			
 			if(SecurePlayerPrefs.GetInt("Distance")>=60000)
 			{
-				_30de=true;
+				novasDescobertasGoal2=true;
 			}else
 			{
-				_20n = ""+(60000-SecurePlayerPrefs.GetInt("Distance"));
+				novasDescobertasMissing2 = ""+(60000-SecurePlayerPrefs.GetInt("Distance"));
 			}
 			
-			_10re = _96 && _30de;
+			novasDescobertasReward = novasDescobertasGoal1 && novasDescobertasGoal2;
 			
-			if(_10re)
+			if(novasDescobertasReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_96,_10n,_30de,_20n,_10re);
+			return new MissionStats(novasDescobertasGoal1,novasDescobertasMissing1,novasDescobertasGoal2,novasDescobertasMissing2,novasDescobertasReward);
 		case Mission.LIXO_ESPACIAL:
-			bool _3098=false;
-			bool _22w=false;
+			bool lixoEspacialGoal1=false;
+			bool lixoEspacialGoal2=false;
 			
-			string _10nf = "Completo";
-			string _20nf = "Completo";
+			string lixoEspacialMissing1 = "Completo";
+			string lixoEspacialMissing2 = "Completo";
 			
-			bool _10red =false;
+			bool lixoEspacialReward =false;
 			if(SecurePlayerPrefs.GetInt("DestroyedSpacialTrash")>=20)
 			{
-				_3098=true;
+				lixoEspacialGoal1=true;
 			}else
 			{
-				_10nf = ""+(20-SecurePlayerPrefs.GetInt("DestroyedSpacialTrash"));
+				lixoEspacialMissing1 = ""+(20-SecurePlayerPrefs.GetInt("DestroyedSpacialTrash"));
 			}
 			
 			// The time goal reuses the shared PlayedTime counter, while the trash goal is a
 			// separate counter. Both must be met.
 			if(SecurePlayerPrefs.GetFloat("PlayedTime")>=60)
 			{
-				_22w=true;
+				lixoEspacialGoal2=true;
 			}else
 			{
-				_20nf = (60-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
+				lixoEspacialMissing2 = (60-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
 			}
 			
-			_10red = _3098 && _22w;
+			lixoEspacialReward = lixoEspacialGoal1 && lixoEspacialGoal2;
 
-			if(_10red)
+			if(lixoEspacialReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_3098,_10nf,_22w,_20nf,_10red);
+			return new MissionStats(lixoEspacialGoal1,lixoEspacialMissing1,lixoEspacialGoal2,lixoEspacialMissing2,lixoEspacialReward);
 		case Mission.UMA_BOMBA_NO_ESPACO:
-			bool _30981e=false;
-			bool _22466w=false;
+			bool umaBombaNoEspacoGoal1=false;
+			bool umaBombaNoEspacoGoal2=false;
 			
-			string _10n455 = "Completo";
-			string _203455n = "Completo";
+			string umaBombaNoEspacoMissing1 = "Completo";
+			string umaBombaNoEspacoMissing2 = "Completo";
 			
-			bool _10r234ed =false;
+			bool umaBombaNoEspacoReward =false;
 			if(SecurePlayerPrefs.GetFloat("PlayedTimeJEGUE_BOMBA")>=60)
 			{
-				_30981e=true;
+				umaBombaNoEspacoGoal1=true;
 			}else
 			{
-				_10n455 = (60-SecurePlayerPrefs.GetFloat("PlayedTimeJEGUE_BOMBA")).ToString("0.0") + " min";
+				umaBombaNoEspacoMissing1 = (60-SecurePlayerPrefs.GetFloat("PlayedTimeJEGUE_BOMBA")).ToString("0.0") + " min";
 			}
 
-			_10r234ed = _30981e;
+			umaBombaNoEspacoReward = umaBombaNoEspacoGoal1;
 			
-			if(_10r234ed)
+			if(umaBombaNoEspacoReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 
-			return new MissionStats(_30981e,_10n455,_22466w,_203455n,_10r234ed);
+			return new MissionStats(umaBombaNoEspacoGoal1,umaBombaNoEspacoMissing1,umaBombaNoEspacoGoal2,umaBombaNoEspacoMissing2,umaBombaNoEspacoReward);
 		case Mission.FICANDO_RICO:
-			bool _309a=false;
-			bool _22a=false;
+			bool ficandoRicoGoal1=false;
+			bool ficandoRicoGoal2=false;
 			
-			string _10nf1as = "Completo";
-			string _20nf2przas = "Completo";
+			string ficandoRicoMissing1 = "Completo";
+			string ficandoRicoMissing2 = "Completo";
 			
-			bool _10r45ed =false;
+			bool ficandoRicoReward =false;
 			if(SecurePlayerPrefs.GetInt("FixedCoinsJEGUE_DOURADO")>=50000)
 			{
-				_309a=true;
+				ficandoRicoGoal1=true;
 			}else
 			{
-				_10nf1as = "" + (50000 - SecurePlayerPrefs.GetInt("FixedCoinsJEGUE_DOURADO"));
+				ficandoRicoMissing1 = "" + (50000 - SecurePlayerPrefs.GetInt("FixedCoinsJEGUE_DOURADO"));
 			}
 				
 			
-			_10r45ed = _309a;
+			ficandoRicoReward = ficandoRicoGoal1;
 
-			if(_10r45ed)
+			if(ficandoRicoReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_309a,_10nf1as,_22a,_20nf2przas,_10r45ed);
+			return new MissionStats(ficandoRicoGoal1,ficandoRicoMissing1,ficandoRicoGoal2,ficandoRicoMissing2,ficandoRicoReward);
 		case Mission.JEGUE_GIRL:
-			bool _30as=false;
-			bool _22as=false;
+			bool jegueGirlGoal1=false;
+			bool jegueGirlGoal2=false;
 			
-			string _10nf1 = "Completo";
-			string _20nf2 = "Completo";
+			string jegueGirlMissing1 = "Completo";
+			string jegueGirlMissing2 = "Completo";
 			
-			bool _10red2 =false;
+			bool jegueGirlReward =false;
 			if(SecurePlayerPrefs.GetInt("DistanceSASHA")>=5000)
 			{
-				_30as=true;
+				jegueGirlGoal1=true;
 			}else
 			{
-				_10nf1 = ""+(5000-SecurePlayerPrefs.GetInt("DistanceSASHA"));
+				jegueGirlMissing1 = ""+(5000-SecurePlayerPrefs.GetInt("DistanceSASHA"));
 			}
 			
 			
-			_10red2 = _30as;
+			jegueGirlReward = jegueGirlGoal1;
 
-			if(_10red2)
+			if(jegueGirlReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_30as,_10nf1,_22as,_20nf2,_10red2);
+			return new MissionStats(jegueGirlGoal1,jegueGirlMissing1,jegueGirlGoal2,jegueGirlMissing2,jegueGirlReward);
 		case Mission.OPERACAO_BIG_BANG:
-			bool _30ase=false;
-			bool _22ase=false;
+			bool operacaoBigBangGoal1=false;
+			bool operacaoBigBangGoal2=false;
 			
-			string _10nf1qw = "Completo";
-			string _20nf2wq = "Completo";
+			string operacaoBigBangMissing1 = "Completo";
+			string operacaoBigBangMissing2 = "Completo";
 			
-			bool _10d2q =false;
+			bool operacaoBigBangReward =false;
 			if(SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_CELESTIAL")>=2000)
 			{
-				_30ase=true;
+				operacaoBigBangGoal1=true;
 			}else
 			{
-				_10nf1qw = ""+(2000-SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_CELESTIAL"));
+				operacaoBigBangMissing1 = ""+(2000-SecurePlayerPrefs.GetInt("DestroyedMeteorsJEGUE_CELESTIAL"));
 			}
 			
 			
-			_10d2q = _30ase;
+			operacaoBigBangReward = operacaoBigBangGoal1;
 
-			if(_10d2q)
+			if(operacaoBigBangReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(_30ase,_10nf1qw,_22ase,_20nf2wq,_10d2q);
+			return new MissionStats(operacaoBigBangGoal1,operacaoBigBangMissing1,operacaoBigBangGoal2,operacaoBigBangMissing2,operacaoBigBangReward);
 		case Mission.PERDIDO_NO_TEMPO:
-			bool wewewesese=false;
-			bool qwewaseqa=false;
+			bool perdidoNoTempoGoal1=false;
+			bool perdidoNoTempoGoal2=false;
 			
-			string taaok = "Completo";
-			string tyuilaok = "Completo";
+			string perdidoNoTempoMissing1 = "Completo";
+			string perdidoNoTempoMissing2 = "Completo";
 			
-			bool opou =false;
+			bool perdidoNoTempoReward =false;
 			if(SecurePlayerPrefs.GetFloat("PlayedTime")>= 240)
 			{
-				wewewesese=true;
+				perdidoNoTempoGoal1=true;
 			}else
 			{
-				taaok = (240-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
+				perdidoNoTempoMissing1 = (240-SecurePlayerPrefs.GetFloat("PlayedTime")).ToString("0.0") + " min";
 			}
 			
-			opou = wewewesese;
+			perdidoNoTempoReward = perdidoNoTempoGoal1;
 
-			if(opou)
+			if(perdidoNoTempoReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(wewewesese,taaok,qwewaseqa,tyuilaok,opou);
+			return new MissionStats(perdidoNoTempoGoal1,perdidoNoTempoMissing1,perdidoNoTempoGoal2,perdidoNoTempoMissing2,perdidoNoTempoReward);
 		case Mission.GRANDE_CACADA:
-			bool tgfdggfdg=false;
-			bool ytydghgsgsg=false;
+			bool grandeCacadaGoal1=false;
+			bool grandeCacadaGoal2=false;
 			
-			string oiiy = "Completo";
-			string opaop = "Completo";
+			string grandeCacadaMissing1 = "Completo";
+			string grandeCacadaMissing2 = "Completo";
 			
-			bool kkok10 =false;
+			bool grandeCacadaReward =false;
 			if(SecurePlayerPrefs.GetInt("FixedCoins")>=500000)
 			{
-				tgfdggfdg=true;
+				grandeCacadaGoal1=true;
 			}else
 			{
-				oiiy = ""+(500000-SecurePlayerPrefs.GetInt("FixedCoins"));
+				grandeCacadaMissing1 = ""+(500000-SecurePlayerPrefs.GetInt("FixedCoins"));
 			}
 			
-			kkok10 = tgfdggfdg;
+			grandeCacadaReward = grandeCacadaGoal1;
 
-			if(kkok10)
+			if(grandeCacadaReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 			
-			return new MissionStats(tgfdggfdg,oiiy,ytydghgsgsg,opaop,kkok10);
+			return new MissionStats(grandeCacadaGoal1,grandeCacadaMissing1,grandeCacadaGoal2,grandeCacadaMissing2,grandeCacadaReward);
 		case Mission.ESPECIAISTA:
-			bool iooiiy=false;
-			bool vbvbvba=false;
+			bool especialistaGoal1=false;
+			bool especialistaGoal2=false;
 			
-			string mnnsa = "Completo";
-			string opoopopasppasdwas = "Completo";
+			string especialistaMissing1 = "Completo";
+			string especialistaMissing2 = "Completo";
 			
-			bool kkok1312310 =false;
+			bool especialistaReward =false;
 			if(SecurePlayerPrefs.GetInt("UsedPowers")>=1000)
 			{
-				iooiiy=true;
+				especialistaGoal1=true;
 			}else
 			{
-				mnnsa = ""+(1000-SecurePlayerPrefs.GetInt("UsedPowers"));
+				especialistaMissing1 = ""+(1000-SecurePlayerPrefs.GetInt("UsedPowers"));
 			}
 			
-			kkok1312310 = iooiiy;
+			especialistaReward = especialistaGoal1;
 			
-			if(kkok1312310)
+			if(especialistaReward)
 			{
 				SecurePlayerPrefs.SetInt("MissionCompleted"+mission, 1);
 			}
 
-			return new MissionStats(iooiiy,mnnsa,vbvbvba,opoopopasppasdwas,kkok1312310);
+			return new MissionStats(especialistaGoal1,especialistaMissing1,especialistaGoal2,especialistaMissing2,especialistaReward);
 		}
 
 		// Reached for any Mission value without a case above. It returns the empty stats, which
