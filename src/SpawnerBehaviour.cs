@@ -115,7 +115,7 @@ public class SpawnerBehaviour : MonoBehaviour
 
     public void SpawnPowerUp(GameObject obj)
     {
-        PowerUpReference powerUp = (PowerUpReference)(obj.GetComponentInChildren<PowerUpReference>());
+        PowerUpReference powerUp = obj.GetComponentInChildren<PowerUpReference>();
         if (powerUp)
         {
             powerUp.gameObject.SetActive(false);
@@ -132,7 +132,7 @@ public class SpawnerBehaviour : MonoBehaviour
 
     public void SpawnCoins(GameObject obj)
     {
-        InfluenceBehaviour[] coinsRef = (InfluenceBehaviour[])obj.GetComponentsInChildren<InfluenceBehaviour>();
+        InfluenceBehaviour[] coinsRef = obj.GetComponentsInChildren<InfluenceBehaviour>();
         int numberOfCoins = 0;
 
         for (int i = 0; i < coinsRef.Length; i++)

@@ -25,7 +25,7 @@ public class SplashScreen : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// This setting is global, so the screen stays awake after this scene too.
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void Restore()
