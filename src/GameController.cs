@@ -428,8 +428,7 @@ public class GameController : MonoBehaviour
                     meters++;
 
                     // Float division keeps the bar fill fractional: 125 of 250 meters gives 0.5.
-                    float xvalue = meters / objectiveDistance;
-                    distanceBar.fillAmount = xvalue;
+                    distanceBar.fillAmount = meters / objectiveDistance;
 
                     if (meters >= objectiveDistance)
                     {
@@ -461,7 +460,7 @@ public class GameController : MonoBehaviour
 
                     // Played time excludes paused seconds and is stored in minutes, both in total
                     // and per character.
-                    float playedTime = Time.time - startedTime; playedTime -= timeToSubtrate;
+                    float playedTime = Time.time - startedTime - timeToSubtrate;
                     missionController.CheckMissions();
                     SecurePlayerPrefs.SetFloat("PlayedTime", SecurePlayerPrefs.GetFloat("PlayedTime") + playedTime / 60);
                     SecurePlayerPrefs.SetFloat("PlayedTime" + currentItem, SecurePlayerPrefs.GetFloat("PlayedTime" + currentItem) + playedTime / 60);
@@ -482,7 +481,7 @@ public class GameController : MonoBehaviour
                     SoundController.StartPlayerEngineSource(false);
 
                     specialController.ResetSpecial();
-                    float playedTime = Time.time - startedTime; playedTime -= timeToSubtrate;
+                    float playedTime = Time.time - startedTime - timeToSubtrate;
                     missionController.CheckMissions();
 
                     SecurePlayerPrefs.SetFloat("PlayedTime", SecurePlayerPrefs.GetFloat("PlayedTime") + playedTime / 60);

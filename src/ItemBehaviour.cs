@@ -40,9 +40,7 @@ public class ItemBehaviour : MonoBehaviour
 			// Size is picked from half to full newSize; with 2 that is 1 to 2, and x and y are
 			// always scaled the same.
 			newSize = Random.Range (newSize / 2, newSize);
-			Vector3 aux = objectTransform.localScale;
-			aux = new Vector3 (newSize, newSize, 1);
-			objectTransform.localScale = aux;
+			objectTransform.localScale = new Vector3 (newSize, newSize, 1);
 		}
 	}
         void Update () 

@@ -100,12 +100,12 @@ public class SpawnerBehaviour : MonoBehaviour
         int item = Random.Range(0, spawnedItems.Length);
 
         // Random retry until an inactive group is found.
-        while (spawnedItems[item].gameObject.activeInHierarchy)
+        while (spawnedItems[item].activeInHierarchy)
         {
             item = Random.Range(0, spawnedItems.Length);
         }
 
-        spawnedItems[item].transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        spawnedItems[item].transform.position = transform.position;
         spawnedItems[item].transform.rotation = transform.rotation;
 
         spawnedItems[item].SetActiveRecursively(true);
