@@ -195,12 +195,12 @@ public class PlayerBehaviour : MonoBehaviour
 
                 //travamento de posicao na tela
                 Vector3 screenInWorldPos = Camera.main.ViewportToWorldPoint(new Vector3(1, 1, Camera.main.nearClipPlane));
-                Vector3 aux = transform.position;
-                aux.x = Mathf.Clamp(aux.x, -screenInWorldPos.x + limitSpace, screenInWorldPos.x - limitSpace);
+                Vector3 clampedPos = transform.position;
+                clampedPos.x = Mathf.Clamp(clampedPos.x, -screenInWorldPos.x + limitSpace, screenInWorldPos.x - limitSpace);
                 // The top margin is 2.7 times limitSpace, leaving more room above than below.
-                aux.y = Mathf.Clamp(aux.y, -screenInWorldPos.y + limitSpace, screenInWorldPos.y - limitSpace * 2.7f);
+                clampedPos.y = Mathf.Clamp(clampedPos.y, -screenInWorldPos.y + limitSpace, screenInWorldPos.y - limitSpace * 2.7f);
 
-                transform.position = aux;
+                transform.position = clampedPos;
             }
             else if (gameController.GetCurrentGameState() == GameStates.GAME_WON && gameController.canUseFeedbackWon)
             {
