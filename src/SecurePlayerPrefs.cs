@@ -51,7 +51,7 @@ public static class SecurePlayerPrefs
 			{
 				aes.Key = key;
 				byte[] all = Convert.FromBase64String(stored);
-				byte[] plain = aes.DecryptCbc(new ArraySegment<byte>(all, 16, all.Length - 16).ToArray(), new ArraySegment<byte>(all, 0, 16).ToArray());
+				byte[] plain = aes.DecryptCbc(new ArraySegment<byte>(all, aes.IV.Length, all.Length - aes.IV.Length).ToArray(), new ArraySegment<byte>(all, 0, aes.IV.Length).ToArray());
 				string text = Encoding.UTF8.GetString(plain);
 				// The key is sealed with the value, so a value copied to another key does not read.
 				return text.StartsWith(name + "\n", StringComparison.Ordinal) ? text.Substring(name.Length + 1) : string.Empty;
